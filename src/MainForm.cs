@@ -137,6 +137,7 @@ namespace Alpha400Expert
                 if (bInsert)
                 {
                     EcrDevice device = explorer.CreateInstance(di);
+                    device.Password = Program.Password;
                     device.Open();
                     treeView1.Nodes[0].Nodes.Add(new EcrTreeNode(device));
                 }

@@ -117,8 +117,9 @@ namespace Lanvarel.alpha400Net
                         if (client.ConnectAsync(di.Host, di.Port).Wait(ConnectTimeout))
                             found.Add(di);
                     }
-                    catch (AggregateException)
+                    catch (Exception)
                     {
+                        // A register that cannot be reached is not found.
                     }
                 }
             }
@@ -127,22 +128,28 @@ namespace Lanvarel.alpha400Net
 
         private void Poll(object state)
         {
-            lock (sync)
+            try
             {
-                DeviceCollection found = Find();
-                foreach (DeviceInfo di in devices)
+                lock (sync)
                 {
-                    if (!found.Exists(d => d.Address == di.Address) && DeviceRemovedEvent != null)
-                        DeviceRemovedEvent(this, new DeviceChangedEventArgs(di));
+                    DeviceCollection found = Find();
+                    foreach (DeviceInfo di in devices)
+                    {
+                        if (!found.Exists(d => d.Address == di.Address) && DeviceRemovedEvent != null)
+                            DeviceRemovedEvent(this, new DeviceChangedEventArgs(di));
+                    }
+                    foreach (DeviceInfo di in found)
+                    {
+                        if (!devices.Exists(d => d.Address == di.Address) && DeviceAddedEvent != null)
+                            DeviceAddedEvent(this, new DeviceChangedEventArgs(di));
+                    }
+                    devices = found;
                 }
-                foreach (DeviceInfo di in found)
-                {
-                    if (!devices.Exists(d => d.Address == di.Address) && DeviceAddedEvent != null)
-                        DeviceAddedEvent(this, new DeviceChangedEventArgs(di));
-                }
-                devices = found;
             }
-            timer.Change(PollInterval, Timeout.Infinite);
+            finally
+            {
+                timer.Change(PollInterval, Timeout.Infinite);
+            }
         }
     }
 }
