@@ -19,7 +19,7 @@ namespace Alpha400Expert
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
             Label title = new Label();
-            title.Text = Application.ProductName + " " + Application.ProductVersion;
+            title.Text = Application.ProductName + ", version " + typeof(AboutForm).Assembly.GetName().Version;
             title.Dock = DockStyle.Top;
             ListBox registers = new ListBox();
             registers.Dock = DockStyle.Fill;
