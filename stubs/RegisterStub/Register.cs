@@ -82,8 +82,9 @@ namespace RegisterStub
                     new Thread(() => Serve(client)) { IsBackground = true }.Start();
                 }
             }
-            catch (SocketException)
+            catch (Exception)
             {
+                // Switched off.
             }
         }
 
@@ -116,11 +117,9 @@ namespace RegisterStub
                     writer.Flush();
                 }
             }
-            catch (IOException)
+            catch (Exception)
             {
-            }
-            catch (ObjectDisposedException)
-            {
+                // The connection is dropped.
             }
             client.Close();
         }

@@ -133,15 +133,17 @@ namespace Lanvarel.alpha400Net
                 lock (sync)
                 {
                     DeviceCollection found = Find();
+                    DeviceChangedEventHandler removed = DeviceRemovedEvent;
+                    DeviceChangedEventHandler added = DeviceAddedEvent;
                     foreach (DeviceInfo di in devices)
                     {
-                        if (!found.Exists(d => d.Address == di.Address) && DeviceRemovedEvent != null)
-                            DeviceRemovedEvent(this, new DeviceChangedEventArgs(di));
+                        if (!found.Exists(d => d.Address == di.Address) && removed != null)
+                            removed(this, new DeviceChangedEventArgs(di));
                     }
                     foreach (DeviceInfo di in found)
                     {
-                        if (!devices.Exists(d => d.Address == di.Address) && DeviceAddedEvent != null)
-                            DeviceAddedEvent(this, new DeviceChangedEventArgs(di));
+                        if (!devices.Exists(d => d.Address == di.Address) && added != null)
+                            added(this, new DeviceChangedEventArgs(di));
                     }
                     devices = found;
                 }
