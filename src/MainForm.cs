@@ -138,7 +138,14 @@ namespace Alpha400Expert
                 {
                     EcrDevice device = explorer.CreateInstance(di);
                     device.Password = Program.Password;
-                    device.Open();
+                    try
+                    {
+                        device.Open();
+                    }
+                    catch (System.ComponentModel.Win32Exception ex)
+                    {
+                        ShowExeption(ex);
+                    }
                     treeView1.Nodes[0].Nodes.Add(new EcrTreeNode(device));
                 }
                 else

@@ -1,7 +1,9 @@
 using System.Drawing;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Alpha400Expert.Properties;
+using Lanvarel.alpha400Net;
 using Xunit;
 
 namespace Alpha400Expert.Tests
@@ -45,6 +47,20 @@ namespace Alpha400Expert.Tests
                 session.WaitFor(() => session.Registers.Count == 1);
                 Assert.Equal("SHOP", session.Select().EcrOptions.Header);
                 Assert.Empty(session.ErrorBoxes);
+            }
+        }
+
+        [Fact]
+        public void RegisterThatGoesBeforeItIsOpenedShowsTheErrorAndGetsItsNode()
+        {
+            using (Session session = new Session(registerOn: false))
+            {
+                EcrExplorer explorer = session.Get<EcrExplorer>("explorer");
+                session.Register.Start();
+                Assert.True(SpinWait.SpinUntil(() => explorer.GetDevices().Count == 1, 20000));
+                session.Register.Stop();
+                session.WaitFor(() => session.ErrorBoxes.Any());
+                Assert.Single(session.Registers);
             }
         }
 
