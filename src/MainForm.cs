@@ -897,16 +897,15 @@ namespace Alpha400Expert
                         dlg.Filter = Resources.IDS_BIN_FILE_FILTER;
                         if (dlg.ShowDialog(this) == DialogResult.OK)
                         {
-                            // The file is closed only on success; errors are caught only when they
-                            // are EcrException.
-                            IO.FileStream file = IO.File.Create(dlg.FileName);
-                            device.EcrJournal.WriteTo(file);
-                            file.Close();
+                            using (IO.FileStream file = IO.File.Create(dlg.FileName))
+                            {
+                                device.EcrJournal.WriteTo(file);
+                            }
                         }
                     }
                 }
             }
-            catch (EcrException ex)
+            catch (Exception ex)
             {
                 ShowExeption(ex);
             }
@@ -925,14 +924,15 @@ namespace Alpha400Expert
                         dlg.Filter = Resources.IDS_BIN_FILE_FILTER;
                         if (dlg.ShowDialog(this) == DialogResult.OK)
                         {
-                            IO.FileStream file = IO.File.OpenRead(dlg.FileName);
-                            device.EcrJournal.ReadFrom(file);
-                            file.Close();
+                            using (IO.FileStream file = IO.File.OpenRead(dlg.FileName))
+                            {
+                                device.EcrJournal.ReadFrom(file);
+                            }
                         }
                     }
                 }
             }
-            catch (EcrException ex)
+            catch (Exception ex)
             {
                 ShowExeption(ex);
             }

@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using Lanvarel.alpha400Net;
 using Xunit;
@@ -41,6 +43,28 @@ namespace Alpha400Expert.Tests
                 MemoryStream saved = new MemoryStream();
                 device.EcrJournal.WriteTo(saved);
                 Assert.Equal(file, saved.ToArray());
+            }
+        }
+
+        [Fact]
+        public void FileErrorsOnSaveAndLoadShowTheErrorAndKeepTheJournal()
+        {
+            using (Session session = new Session())
+            {
+                EcrDevice device = session.Select();
+                session.Click("ReadJournalItem");
+                string[] lines = device.EcrJournal.Lines;
+                session.ChooseFile(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "journal.bin"));
+                session.Click("SaveJournalMenuItem");
+                Assert.Single(session.ErrorBoxes);
+                string file = Path.GetTempFileName();
+                using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                {
+                    session.ChooseFile(file);
+                    session.Click("LoadJournalMenuItem");
+                }
+                Assert.Equal(2, session.ErrorBoxes.Count());
+                Assert.Equal(lines, device.EcrJournal.Lines);
             }
         }
     }

@@ -114,6 +114,24 @@ namespace Alpha400Expert.Tests
         }
 
         /// <summary>
+        /// Answers the next file dialog with the path, typed into its file name box.
+        /// </summary>
+        public void ChooseFile(string path)
+        {
+            OnDialog = dialog =>
+            {
+                OnDialog = null;
+                Controls(dialog).OfType<ComboBox>().First(box => box.GetType() == typeof(ComboBox) && box.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                ((Button)dialog.AcceptButton).PerformClick();
+            };
+        }
+
+        private static IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Controls(child)));
+        }
+
+        /// <summary>
         /// Closes the window; its explorer, which goes on looking at the address, no longer
         /// reports to it.
         /// </summary>
