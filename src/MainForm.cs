@@ -416,7 +416,7 @@ namespace Alpha400Expert
 
         private void readOptionsToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            if (treeView1.SelectedNode.GetType() == typeof(EcrTreeNode))
+            if (treeView1.SelectedNode is EcrTreeNode)
             {
                 EcrDevice ecr_device = ((EcrTreeNode)treeView1.SelectedNode).Device;
                 LoadEcrOptions(ecr_device);
@@ -752,6 +752,7 @@ namespace Alpha400Expert
                         {
                             device.EcrPLU.Add(rec);
                         }
+                        EndAsyncIO();
                     }
                 }
             }
