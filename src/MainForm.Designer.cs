@@ -43,7 +43,7 @@ namespace Alpha400Expert
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.kMToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.ecrToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.fontToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -157,7 +157,7 @@ namespace Alpha400Expert
             resources.ApplyResources(this.menuStrip1, "menuStrip1");
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem,
-            this.kMToolStripMenuItem,
+            this.ecrToolStripMenuItem,
             this.toolsToolStripMenuItem,
             this.helpToolStripMenuItem});
             this.menuStrip1.Name = "menuStrip1";
@@ -176,10 +176,10 @@ namespace Alpha400Expert
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
             // 
-            // kMToolStripMenuItem
+            // ecrToolStripMenuItem
             // 
-            resources.ApplyResources(this.kMToolStripMenuItem, "kMToolStripMenuItem");
-            this.kMToolStripMenuItem.Name = "kMToolStripMenuItem";
+            resources.ApplyResources(this.ecrToolStripMenuItem, "ecrToolStripMenuItem");
+            this.ecrToolStripMenuItem.Name = "ecrToolStripMenuItem";
             // 
             // toolsToolStripMenuItem
             // 
@@ -434,7 +434,7 @@ namespace Alpha400Expert
         private System.Windows.Forms.ImageList imageList1;
         private System.Windows.Forms.ToolStripProgressBar toolStripProgressBar;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
-        private System.Windows.Forms.ToolStripMenuItem kMToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem ecrToolStripMenuItem;
         private System.Windows.Forms.FontDialog fontDialog1;
         private System.Windows.Forms.ContextMenuStrip RootTreeViewContextMenuStrip;
         private System.Windows.Forms.ToolStripMenuItem refreshToolStripMenuItem;

@@ -36,7 +36,7 @@ namespace Alpha400Expert
             progressChangedHandler = new ProgressChangedEventHandler(ecr_ProgressChanged);
             propertyChangedHandler = new PropertyChangedEventHandler(ecr_PropertyChanged);
             runWorkerCompletedHandler = new RunWorkerCompletedEventHandler(ecr_WorkerCompleted);
-            kMToolStripMenuItem.DropDown = EcrContextMenu;
+            ecrToolStripMenuItem.DropDown = EcrContextMenu;
             OptionsMenuItem.DropDown = OptionsContextMenu;
             JournalMenuItem.DropDown = JournalContextMenu;
             PLUMenuItem.DropDown = PLUContextMenu;
@@ -382,7 +382,7 @@ namespace Alpha400Expert
             propertyGrid1.Font = font;
             menuStrip1.Font = font;
             statusStrip1.Font = font;
-            kMToolStripMenuItem.Font = font;
+            ecrToolStripMenuItem.Font = font;
             OptionsMenuItem.Font = font;
             JournalMenuItem.Font = font;
             PLUMenuItem.Font = font;
