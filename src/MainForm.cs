@@ -32,7 +32,7 @@ namespace Alpha400Expert
             explorer = new EcrExplorer();
             explorer.DeviceAddedEvent += new DeviceChangedEventHandler(explorer_DeviceAddedEvent);
             explorer.DeviceRemovedEvent += new DeviceChangedEventHandler(explorer_DeviceRemovedEvent);
-            RebuidDeviceTree();
+            RebuildDeviceTree();
             progressChangedHandler = new ProgressChangedEventHandler(ecr_ProgressChanged);
             propertyChangedHandler = new PropertyChangedEventHandler(ecr_PropertyChanged);
             runWorkerCompletedHandler = new RunWorkerCompletedEventHandler(ecr_WorkerCompleted);
@@ -71,7 +71,7 @@ namespace Alpha400Expert
         /// again and given the program password. A device that fails to open still gets a node, so
         /// it stays visible in the tree with the error shown.
         /// </summary>
-        private void RebuidDeviceTree()
+        private void RebuildDeviceTree()
         {
             if (treeView1.Nodes.Count != 0)
             {
@@ -98,7 +98,7 @@ namespace Alpha400Expert
                 }
                 catch (System.ComponentModel.Win32Exception ex)
                 {
-                    ShowExeption(ex);
+                    ShowException(ex);
                 }
                 TreeNode node_ecr = new EcrTreeNode(device);
                 node_ecr.ImageIndex = 0;
@@ -144,7 +144,7 @@ namespace Alpha400Expert
                     }
                     catch (System.ComponentModel.Win32Exception ex)
                     {
-                        ShowExeption(ex);
+                        ShowException(ex);
                     }
                     treeView1.Nodes[0].Nodes.Add(new EcrTreeNode(device));
                 }
@@ -429,7 +429,7 @@ namespace Alpha400Expert
 
         private void refreshToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            RebuidDeviceTree();
+            RebuildDeviceTree();
         }
 
         private void treeView1_MouseClick(object sender, MouseEventArgs e)
@@ -451,7 +451,7 @@ namespace Alpha400Expert
         /// Shows the error and always resets the busy state, so the UI is not left with a wait
         /// cursor or an open progress dialog after a failure.
         /// </summary>
-        private void ShowExeption(Exception ex)
+        private void ShowException(Exception ex)
         {
             MessageBox.Show(ex.Message, Resources.IDS_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error);
             EndAsyncIO();
@@ -484,14 +484,14 @@ namespace Alpha400Expert
 
       
         /// <summary>
-        /// A failed operation is reported through ShowExeption, which already calls EndAsyncIO, so
+        /// A failed operation is reported through ShowException, which already calls EndAsyncIO, so
         /// EndAsyncIO runs twice on error; both calls only reset UI state.
         /// </summary>
         void ecr_WorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             if (e.Error != null)
             {
-                ShowExeption(e.Error);
+                ShowException(e.Error);
             }
             EndAsyncIO();
         }
@@ -523,7 +523,7 @@ namespace Alpha400Expert
             }
             catch (Exception e)
             {
-                ShowExeption(e);
+                ShowException(e);
                 return false;
             }
             return true;
@@ -538,7 +538,7 @@ namespace Alpha400Expert
             }
             catch (Exception e)
             {
-                ShowExeption(e);
+                ShowException(e);
             }
         }
 
@@ -551,7 +551,7 @@ namespace Alpha400Expert
             }
             catch (Exception e)
             {
-                ShowExeption(e);
+                ShowException(e);
             }
         }
 
@@ -564,7 +564,7 @@ namespace Alpha400Expert
             }
             catch (Exception e)
             {
-                ShowExeption(e);
+                ShowException(e);
             }
         }
 
@@ -577,7 +577,7 @@ namespace Alpha400Expert
             }
             catch (Exception e)
             {
-                ShowExeption(e);
+                ShowException(e);
             }
         }
         #endregion
@@ -758,7 +758,7 @@ namespace Alpha400Expert
             }
             catch (Exception ex)
             {
-                ShowExeption(ex);
+                ShowException(ex);
             }
         }
 
@@ -788,7 +788,7 @@ namespace Alpha400Expert
             }
             catch (Exception ex)
             {
-                ShowExeption(ex);
+                ShowException(ex);
             }
         }
 
@@ -807,7 +807,7 @@ namespace Alpha400Expert
             }
             catch (Exception ex)
             {
-                ShowExeption(ex);
+                ShowException(ex);
             }
         }
 
@@ -829,7 +829,7 @@ namespace Alpha400Expert
             }
             catch (Exception ex)
             {
-                ShowExeption(ex);
+                ShowException(ex);
             }
         }
 
@@ -857,7 +857,7 @@ namespace Alpha400Expert
             }
             catch (Exception ex)
             {
-                ShowExeption(ex);
+                ShowException(ex);
             }
         }
 
@@ -881,7 +881,7 @@ namespace Alpha400Expert
             }
             catch (Exception ex)
             {
-                ShowExeption(ex);
+                ShowException(ex);
             }
         }
 
@@ -908,7 +908,7 @@ namespace Alpha400Expert
             }
             catch (Exception ex)
             {
-                ShowExeption(ex);
+                ShowException(ex);
             }
         }
 
@@ -935,7 +935,7 @@ namespace Alpha400Expert
             }
             catch (Exception ex)
             {
-                ShowExeption(ex);
+                ShowException(ex);
             }
         }
 
@@ -959,7 +959,7 @@ namespace Alpha400Expert
             }
             catch (Exception ex)
             {
-                ShowExeption(ex);
+                ShowException(ex);
             }
         }
 
@@ -983,7 +983,7 @@ namespace Alpha400Expert
             }
             catch (Exception ex)
             {
-                ShowExeption(ex);
+                ShowException(ex);
             }
         }
 
@@ -1043,7 +1043,7 @@ namespace Alpha400Expert
             }
             catch (Exception ex)
             {
-                ShowExeption(ex);
+                ShowException(ex);
             }
         }
 
