@@ -5,7 +5,6 @@ using Lanvarel.alpha400Net;
 using System.ComponentModel;
 using System.Drawing;
 using IO = System.IO;
-using System.IO;
 using Lanvarel;
 using Alpha400Expert.Properties;
 
